@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VoxelBusters.NativePlugins.Demo
+{
+	/// <summary>
+	/// Adds no members to NPDisabledFeatureDemo.
+	/// </summary>
+	public class BillingDemo : NPDisabledFeatureDemo 
+	{
+	}
+}
