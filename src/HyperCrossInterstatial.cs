@@ -84,17 +84,11 @@ public class HyperCrossInterstatial : MonoBehaviour {
 			// Defaults to the first priority game, or index 0 when none has priority.
 			int pickRandomGame = gamesWithPriority.Count > 0 ? gamesWithPriority [0] : 0;
 			if (gamesWithPriority.Count > 0) {
-				// When the only priority game is this one, this branch draws nothing, so that game
-				// stays selected.
 				if (gamesWithPriority.Count == 1 && allGames [gamesWithPriority [0]].name == gameName) {
 					if (onlyGamesToPromo.Count > 1) {
-						int n_tres = 0;
 						pickRandomGame = gamesWithPriority [0];
 						while (pickRandomGame == gamesWithPriority [0]) {
-							n_tres++;
-							if (n_tres > 10) {
-								break;
-							}
+							pickRandomGame = onlyGamesToPromo [Random.Range (0, onlyGamesToPromo.Count)];
 						}
 					}
 				} else {

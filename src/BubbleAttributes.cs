@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BubbleAttributes : MonoBehaviour
+{
+	public bool isShielded;
+}

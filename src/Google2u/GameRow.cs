@@ -1,0 +1,38 @@
+namespace Google2u
+{
+/// <summary>
+/// One interface label of the Game table in thirteen languages.
+/// </summary>
+[System.Serializable]
+public class GameRow : IGoogle2uRow
+{
+    public string _EN, _SP, _FR, _pt_BR, _RU, _CN_Simplified, _CN_Taiwan, _JPN, _GER, _ITA, _KOR, _THAI, _MY;
+
+    public GameRow(string __ID, string __EN, string __SP, string __FR, string __pt_BR, string __RU, string __CN_Simplified, string __CN_Taiwan, string __JPN, string __GER, string __ITA, string __KOR, string __THAI, string __MY)
+    {
+        _EN = __EN; _SP = __SP; _FR = __FR; _pt_BR = __pt_BR; _RU = __RU; _CN_Simplified = __CN_Simplified; _CN_Taiwan = __CN_Taiwan;
+        _JPN = __JPN; _GER = __GER; _ITA = __ITA; _KOR = __KOR; _THAI = __THAI; _MY = __MY;
+    }
+
+    public string GetStringDataByIndex(int index)
+    {
+        switch (index)
+        {
+            case 0: return _EN;
+            case 1: return _SP;
+            case 2: return _FR;
+            case 3: return _pt_BR;
+            case 4: return _RU;
+            case 5: return _CN_Simplified;
+            case 6: return _CN_Taiwan;
+            case 7: return _JPN;
+            case 8: return _GER;
+            case 9: return _ITA;
+            case 10: return _KOR;
+            case 11: return _THAI;
+            case 12: return _MY;
+        }
+        return string.Empty;
+    }
+}
+}
