@@ -160,8 +160,6 @@ public class HyperCrossInterstatial : MonoBehaviour {
 			SetPicture (game.intersitial, true);
 
 			webPageBtn.SetWebLink (Application.platform == RuntimePlatform.Android ? game.androidLink : game.iOSLink);
-			// Saves the link so an offline session can reuse it with the cached image.
-			PlayerPrefs.SetString ("WebLink", Application.platform == RuntimePlatform.Android ? game.androidLink : game.iOSLink);
 		}
     }
 
@@ -193,6 +191,7 @@ public class HyperCrossInterstatial : MonoBehaviour {
 				Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 				image.sprite = sprite;
                 usingMemory = true;
+                Refresh ();
                 hasBeenLoaded = true;
             }
         }
@@ -205,8 +204,9 @@ public class HyperCrossInterstatial : MonoBehaviour {
 
             hasBeenLoaded = true;
 
-            // Each successful download overwrites the saved fallback image.
+            // Each successful download overwrites the saved fallback image and its link.
             PlayerPrefs.SetString("ImgIntersitial", System.Convert.ToBase64String(texture.EncodeToPNG()));
+            PlayerPrefs.SetString("WebLink", webPageBtn.webpage);
         }
 
 

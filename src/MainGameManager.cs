@@ -1175,6 +1175,7 @@ public class MainGameManager : MonoBehaviour
 		LevelOutroState = 1;
         LevelOutroPopcount = 0;
 		ShowPanel(LevelOutro, true, 0.5f);
+		LevelOutro.GetComponent<BoxCollider2D>().enabled = true;
 
 		int starCount;
 

@@ -92,6 +92,8 @@ static class GameScene
 			bubble.gameObject.AddComponent<IconColor>().initColorString = new[] { "happy", "sad", "angry" }[i];
 			bubble.gameObject.AddComponent<AnimateBubbleRotation>();
 		}
+		// The angry one wears a shield, which ColorSheet gives its own initColor.
+		menuBubbles.transform.GetChild(2).gameObject.AddComponent<BubbleAttributes>().isShielded = true;
 
 		GameObject stars = mgm.MainStarPanel = Obj("MainStarPanel", ui, -380, 960);
 		FixUIPosition fix = stars.AddComponent<FixUIPosition>();
@@ -153,7 +155,10 @@ static class GameScene
 		// The outro sits top left, clear of the grid, the characters and the dialogue bubble.
 		GameObject outro = mgm.LevelOutro = Obj("Outro", ui, -362, 788);
 		outro.layer = 9;
-		outro.AddComponent<BoxCollider2D>().size = new Vector2(356, 583);
+		// Tappable only while it shows: LevelOutroStart turns its collider on, LevelOutroKill off.
+		BoxCollider2D outroBox = outro.AddComponent<BoxCollider2D>();
+		outroBox.size = new Vector2(356, 583);
+		outroBox.enabled = false;
 		outro.AddComponent<LevelOutroClick>();
 		mgm.LevelOutroLevelName = Label("OutroLevelName", outro.transform, 0, 230);
 		mgm.LevelOutroText = Loc("OutroText", outro.transform, 0, 120, Game.rowIds.tap_total);
@@ -177,7 +182,8 @@ static class GameScene
 		mgm.quitButton = Loc("Quit", quitPanel.transform, 0, 100, Game.rowIds.quitbutton).gameObject;
 		mgm.stayButton = Btn("Stay", quitPanel.transform, 0, -100, mgm.HideQuitAndStayButtons, Game.rowIds.staybutton).gameObject;
 
-		// Settings.
+		// Settings; the store id is what the native plugins' project settings hold.
+		VoxelBusters.NativePlugins.NPSettings.Application.StoreIdentifier = "com.example.match3";
 		Settings settings = Obj("Settings", ui).AddComponent<Settings>();
 		mgm.settingsButton = Btn("SettingsButton", ui, 440, 960, settings.ShowSettings).gameObject;
 		Transform view = (settings.settingsView = Obj("SettingsView", ui)).transform;

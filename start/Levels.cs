@@ -33,7 +33,9 @@ static class Levels
 
 		Level(0, "1_intro-booze", 3, 5, 15, 8, "happy", "sad", "angry").goalTotalScore = 6;
 		LevelManager l = Level(0, "2_pills-booze", 4, 4, 20, 12, "happy", "sad", "angry", "tears");
+		// A goal by bubble type also sets the total it counts toward, which the score panel shows.
 		l.goalBubbleScoresStrings.Add("sad_6");
+		l.goalTotalScore = 6;
 		Wave(l, 2, Mode.Add, "skull");
 		l = Level(0, "3_forest_fun", 4, 4, 25, 15, "happy", "sad", "angry");
 		l.goalTotalScore = 15;
@@ -43,6 +45,7 @@ static class Levels
 		w.customWaveSound = "happy_wave";
 		l = Level(0, "4_dark_times", 5, 3, 30, 18, "happy", "sad", "angry", "skull");
 		l.goalBubbleScoresStrings.AddRange(new[] { "sad_6", "angry_6" });
+		l.goalTotalScore = 12;
 		Wave(l, 2, Mode.Remove, "happy");
 		Level(0, "5_drugs_review", 5, 3, 35, 22, "happy", "sad", "angry", "tears", "skull").goalTotalScore = 24;
 
@@ -52,6 +55,7 @@ static class Levels
 		l.centerPreviewBubble = bubbles["teeth_open"];
 		l = Level(1, "2_more-feelings", 4, 4, 24, 14, "happy", "sad", "angry", "teeth_open");
 		l.goalBubbleScoresStrings.Add("teeth_9");
+		l.goalTotalScore = 9;
 		w = Wave(l, 3, Mode.ReplaceWaveList, "sad", "angry", "tears", "teeth_open");
 		w.waveMessage = "I don't remember...";
 		w.customWaveSound = "memory_wave";
@@ -63,6 +67,7 @@ static class Levels
 		w.customWaveSound = "party_horn";
 		l = Level(1, "4_Gifts", 4, 3, 30, 18, "happy", "sad", "angry", "teeth_open");
 		l.goalBubbleScoresStrings.Add("happy_9");
+		l.goalTotalScore = 9;
 		Wave(l, 1, Mode.Add, "angry_shield");
 		Level(1, "5_Clowntime", 5, 3, 35, 22, "happy", "angry", "tears", "skull", "teeth_open").goalTotalScore = 27;
 
@@ -125,7 +130,8 @@ static class Levels
 		return b;
 	}
 
-	// A 6 x 10 level (row 7 sweats, row 9 is too high); the first level of a world starts unlocked.
+	// A 6 x 10 level (row 7 sweats, row 9 is too high); the first world's first level starts unlocked,
+	// other worlds' first levels open with their world.
 	static LevelManager Level(int world, string name, int height, int popsPerLine, int twoStars, int threeStars, params string[] kinds)
 	{
 		GameObject go = Prefab(name);
@@ -140,7 +146,7 @@ static class Levels
 		LevelManager l = go.AddComponent<LevelManager>();
 		l.world = world + 1;
 		l.level = world < 0 ? 0 : Worlds[world].Count + 1;
-		l.startsUnlocked = l.level == 1;
+		l.startsUnlocked = world == 0 && l.level == 1;
 		l.popsTilNewLineDefault = popsPerLine;
 		l.twoStarPopcount = twoStars;
 		l.threeStarPopcount = threeStars;

@@ -40,7 +40,7 @@ public static class Program
 				case "drag": Touch(new Vector3(F(args[1]), F(args[2])), new Vector3(F(args[3]), F(args[4])), 5); break;
 				case "press": Press(name); break;
 				case "choose": Choose(string.Join(" ", args.Skip(1).SkipLast(1)), int.Parse(args[args.Length - 1])); break;
-				case "key": Engine.Key(args[1]); Engine.Step(); break;
+				case "key": Engine.Key(args[1]); Engine.Step(); Engine.Step(); break;
 				case "look": Look(); break;
 				default: Console.WriteLine(Usage); break;
 			}

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 static class Promo
 {
 	// This game's name in the promotion server's list.
-	const string GameName = "DR.MEEP";
+	const string GameName = "This Game";
 
 	public static void Build(Transform parent)
 	{

@@ -149,7 +149,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool inScene)
@@ -294,14 +293,11 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopCoroutine(IEnumerator routine) { EngineLoop.coroutines.Where(c => c.routine == routine).ToList().ForEach(c => c.stopped = true); }
-		public void StopAllCoroutines() { EngineLoop.coroutines.Where(c => c.owner == this).ToList().ForEach(c => c.stopped = true); }
 
 		public void Invoke(string methodName, float time)
 		{
 			EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time });
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -317,7 +313,6 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		float until;
