@@ -292,7 +292,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-		public void StopCoroutine(IEnumerator routine) { EngineLoop.coroutines.Where(c => c.routine == routine).ToList().ForEach(c => c.stopped = true); }
 
 		public void Invoke(string methodName, float time)
 		{
@@ -303,7 +302,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool stopped, done;
 		internal Func<bool> waiting;
