@@ -11,24 +11,6 @@ public class LocalizeText : MonoBehaviour
 {
 	public static SystemLanguage CurrentLenguage = SystemLanguage.English;
 
-	// Same order as the table columns (EN, SP, FR, pt_BR, RU, CN_Simplified, CN_Taiwan, JPN, GER,
-	// ITA, KOR, THAI, MY) and as Settings.RealLanguageIDs.
-	private static readonly SystemLanguage[] columnLanguages = {
-		SystemLanguage.English,
-		SystemLanguage.Spanish,
-		SystemLanguage.French,
-		SystemLanguage.Portuguese,
-		SystemLanguage.Russian,
-		SystemLanguage.ChineseSimplified,
-		SystemLanguage.ChineseTraditional,
-		SystemLanguage.Japanese,
-		SystemLanguage.German,
-		SystemLanguage.Italian,
-		SystemLanguage.Korean,
-		SystemLanguage.Thai,
-		SystemLanguage.Indonesian
-	};
-
 	public Game.rowIds row;
 
 	void Start()
@@ -55,10 +37,11 @@ public class LocalizeText : MonoBehaviour
 			CurrentLenguage = Application.systemLanguage;
 	}
 
-	// Any language without a column reads English.
+	// The table columns (EN, SP, FR, pt_BR, RU, CN_Simplified, CN_Taiwan, JPN, GER, ITA, KOR, THAI, MY)
+	// follow Settings.RealLanguageIDs; any language without a column reads English.
 	private static int Column()
 	{
-		int index = Array.IndexOf(columnLanguages, CurrentLenguage);
+		int index = Array.IndexOf(Settings.RealLanguageIDs, CurrentLenguage);
 		return index < 0 ? 0 : index;
 	}
 

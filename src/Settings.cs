@@ -26,7 +26,7 @@ public class Settings : MonoBehaviour
     /// Order must match the dropdown options, because the saved dropdownIndex indexes this array.
     /// It has 13 entries.
     /// </summary>
-    SystemLanguage[] RealLanguageIDs = {
+    public static SystemLanguage[] RealLanguageIDs = {
             SystemLanguage.English,
             SystemLanguage.Spanish,
             SystemLanguage.French,

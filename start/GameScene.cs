@@ -9,13 +9,6 @@ using UnityEngine.UI;
 // the canvas puts 108 screen pixels in one unit, so UI positions are in pixels from the screen centre.
 static class GameScene
 {
-	static readonly SystemLanguage[] languages = {
-		SystemLanguage.English, SystemLanguage.Spanish, SystemLanguage.French, SystemLanguage.Portuguese,
-		SystemLanguage.Russian, SystemLanguage.ChineseSimplified, SystemLanguage.ChineseTraditional,
-		SystemLanguage.Japanese, SystemLanguage.German, SystemLanguage.Italian, SystemLanguage.Korean,
-		SystemLanguage.Thai, SystemLanguage.Indonesian
-	};
-
 	public static void Build()
 	{
 		Levels.Create();
@@ -192,7 +185,7 @@ static class GameScene
 		Btn("Ambience", view, 0, 500, settings.OnClickAmbience, Game.rowIds.ambience_fx);
 		Loc("LanguageLabel", view, 0, 350, Game.rowIds.language);
 		Dropdown dropdown = settings.dropdown = Obj("Language", view, 0, 250).AddComponent<Dropdown>();
-		foreach (SystemLanguage language in languages)
+		foreach (SystemLanguage language in Settings.RealLanguageIDs)
 			dropdown.options.Add(new Dropdown.OptionData(language.ToString()));
 		dropdown.onValueChanged.AddListener(value => settings.DropdownValueChanged(dropdown));
 		settings.androidButton = Btn("RateUs", view, 0, 100, settings.OnClickRateUs, Game.rowIds.rate_now_android).gameObject;
@@ -205,11 +198,11 @@ static class GameScene
 		Btn("Reset", view, -250, -400, mgm.OnClickReset, Game.rowIds.reset_save);
 		Btn("Unlock", view, 250, -400, mgm.OnClickUnlock, Game.rowIds.unlock);
 		mgm.setupView = Obj("SetupView", view, 0, -600);
-		for (int i = 0; i < languages.Length; i++)
+		for (int i = 0; i < Settings.RealLanguageIDs.Length; i++)
 		{
-			int option = (int)languages[i];
+			int option = (int)Settings.RealLanguageIDs[i];
 			Button setup = Btn("Setup" + i, mgm.setupView.transform, 150 * (i % 7) - 450, -100 * (i / 7), () => mgm.OnClickSetup(option));
-			Label("Setup" + i + "Label", setup.transform, 0, 0).text = languages[i].ToString();
+			Label("Setup" + i + "Label", setup.transform, 0, 0).text = Settings.RealLanguageIDs[i].ToString();
 		}
 		view.gameObject.SetActive(false);
 
