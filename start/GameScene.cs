@@ -193,7 +193,7 @@ static class GameScene
 		Btn("FollowUs", view, 0, -50, settings.OnClickFolloUs, Game.rowIds.follow_us_twitter);
 		Button webButton = Btn("Web", view, 0, -200, null);
 		GoToWeb web = webButton.gameObject.AddComponent<GoToWeb>();
-		web.webpage = "https://rensavia.com";
+		web.webpage = "https://example.com";
 		webButton.onClick.AddListener(web.OpenWebPage);
 		Btn("Reset", view, -250, -400, mgm.OnClickReset, Game.rowIds.reset_save);
 		Btn("Unlock", view, 250, -400, mgm.OnClickUnlock, Game.rowIds.unlock);

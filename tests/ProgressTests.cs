@@ -78,7 +78,8 @@ public class ProgressTests
 		Assert.True(data.tutorialFinished);
 		Assert.Equal(3, data.worldDataList[0].levelDataList[0].levelStars);
 
-		using (FileStream file = File.Create(Path.Combine(Application.persistentDataPath, "meep_beta_03.dat")))
+		// The save just written is the only file the game keeps there.
+		using (FileStream file = File.Create(Directory.GetFiles(Application.persistentDataPath, "*.dat").Single()))
 			new BinaryFormatter().Serialize(file, new NotGameData());
 		data.tutorialFinished = false;
 		Assert.Throws<SerializationException>(() => SaveData.loadData());

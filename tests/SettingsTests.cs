@@ -172,7 +172,7 @@ public class SettingsTests
 		Play.Do("wait 0.1");
 		Assert.True(bg.position.x < 1);
 
-		Assert.Contains("[open] https://rensavia.com", Play.Do("press SettingsButton", "press Web", "press CloseSettings"));
+		Assert.Contains("[open] https://example.com", Play.Do("press SettingsButton", "press Web", "press CloseSettings"));
 
 		Game.gameData.tutorialFinished = true;
 		Play.Do("press Hello", "wait 4");
