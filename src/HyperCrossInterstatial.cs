@@ -84,11 +84,18 @@ public class HyperCrossInterstatial : MonoBehaviour {
 			// Defaults to the first priority game, or index 0 when none has priority.
 			int pickRandomGame = gamesWithPriority.Count > 0 ? gamesWithPriority [0] : 0;
 			if (gamesWithPriority.Count > 0) {
+				// When the only priority game is this one, this branch draws another promoted game,
+				// giving up after 11 draws.
 				if (gamesWithPriority.Count == 1 && allGames [gamesWithPriority [0]].name == gameName) {
 					if (onlyGamesToPromo.Count > 1) {
+						int n_tres = 0;
 						pickRandomGame = gamesWithPriority [0];
 						while (pickRandomGame == gamesWithPriority [0]) {
 							pickRandomGame = onlyGamesToPromo [Random.Range (0, onlyGamesToPromo.Count)];
+							n_tres++;
+							if (n_tres > 10) {
+								break;
+							}
 						}
 					}
 				} else {

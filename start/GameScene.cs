@@ -180,6 +180,8 @@ static class GameScene
 		Settings settings = Obj("Settings", ui).AddComponent<Settings>();
 		mgm.settingsButton = Btn("SettingsButton", ui, 440, 960, settings.ShowSettings).gameObject;
 		Transform view = (settings.settingsView = Obj("SettingsView", ui)).transform;
+		// The view covers the screen: while it shows, only its own buttons can be pressed.
+		view.tag = "Cover";
 		Loc("SettingsTitle", view, 0, 700, Game.rowIds.settings);
 		Btn("CloseSettings", view, 400, 700, settings.OnCloseSettings);
 		Btn("Ambience", view, 0, 500, settings.OnClickAmbience, Game.rowIds.ambience_fx);

@@ -102,7 +102,17 @@ public static class Program
 
 	static IEnumerable<Button> Buttons()
 	{
-		return UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.enabled && b.interactable && Shown(b));
+		return UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.enabled && b.interactable && Shown(b) && Reachable(b));
+	}
+
+	// A shown view tagged Cover fills the screen, so only its own buttons can be pressed.
+	static bool Reachable(Button button)
+	{
+		GameObject cover = GameObject.FindGameObjectWithTag("Cover");
+		if (cover == null) return true;
+		for (Transform t = button.transform; t != null; t = t.parent)
+			if (t == cover.transform) return true;
+		return false;
 	}
 
 	// Rich text as it shows: a transparent colour hides its run (the typing dialogue), other tags go.

@@ -68,6 +68,7 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset;
+		// Inside the shape, its edge left out, so a shape shrunk to nothing holds no point.
 		internal virtual bool Contains(Vector2 point) { return false; }
 	}
 
@@ -79,7 +80,7 @@ namespace UnityEngine
 		{
 			Vector3 s = transform.lossyScale;
 			Vector2 centre = transform.TransformPoint(offset);
-			return (point - centre).magnitude <= radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
+			return (point - centre).magnitude < radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
 		}
 	}
 
@@ -91,7 +92,7 @@ namespace UnityEngine
 		{
 			Vector3 s = transform.lossyScale;
 			Vector2 centre = transform.TransformPoint(offset);
-			return Math.Abs(point.x - centre.x) <= Math.Abs(size.x * s.x) / 2 && Math.Abs(point.y - centre.y) <= Math.Abs(size.y * s.y) / 2;
+			return Math.Abs(point.x - centre.x) < Math.Abs(size.x * s.x) / 2 && Math.Abs(point.y - centre.y) < Math.Abs(size.y * s.y) / 2;
 		}
 	}
 

@@ -69,12 +69,13 @@ namespace UnityEngine.UI
 		public List<OptionData> options = new List<OptionData>();
 		int current;
 
-		// Setting a different value fires onValueChanged, as a player's choice does.
+		// A set value is clamped to the options; a different one fires onValueChanged, as a player's choice does.
 		public int value
 		{
 			get { return current; }
 			set
 			{
+				value = Mathf.Clamp(value, 0, options.Count - 1);
 				if (current == value) return;
 				current = value;
 				onValueChanged.Invoke(value);
