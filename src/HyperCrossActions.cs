@@ -3,7 +3,8 @@ using System.Collections;
 using RensaVia.CrossPromotion;
 
 /// <summary>
-/// Persistent holder that downloads the game list; the first instance becomes the shared one.
+/// Persistent holder that downloads the game list; the first instance becomes the shared one, later
+/// copies (a scene loaded again) hand their download to it and are destroyed.
 /// </summary>
 public class HyperCrossActions : MonoBehaviour {
 
@@ -17,11 +18,15 @@ public class HyperCrossActions : MonoBehaviour {
         {
             instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
 
 		// Downloads only when the cache is empty or stale and downloadOnEnable is set.
 		if (CrossPromotionState.games == null && downloadOnEnable) {
 			Debug.Log (CrossPromotionState.games);
-			GetGames ();
+			instance.GetGames ();
 		}
 
 		DontDestroyOnLoad (gameObject);
@@ -45,10 +50,12 @@ public class HyperCrossActions : MonoBehaviour {
 		// On error the cache is left as is and only the failure event fires.
 		if (www.error != null) {
 			CrossPromotionState.FailedCall(www.error);
+			www.Dispose ();
 			yield break;
 		}
 
 		CrossPromotionState.SuccesfullCall (www.text);
+		www.Dispose ();
     }
 
     public void ShowCrossPromo()

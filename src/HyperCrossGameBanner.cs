@@ -8,6 +8,7 @@ public class HyperCrossGameBanner : MonoBehaviour {
 
 	private Image _image;
 	private HyperGame _game;
+	private Sprite _sprite;
 
 	public Image image{
 		get{ 
@@ -82,9 +83,16 @@ public class HyperCrossGameBanner : MonoBehaviour {
 
 		WWW www = new WWW(url);
 		yield return www;
-		www.LoadImageIntoTexture(texture);
+		if (string.IsNullOrEmpty (www.error)) {
+			www.LoadImageIntoTexture(texture);
 
-		Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
-		image.sprite = sprite;
+			Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			if (_sprite != null) {
+				Destroy (_sprite.texture);
+				Destroy (_sprite);
+			}
+			image.sprite = _sprite = sprite;
+		}
+		www.Dispose ();
 	}
 }

@@ -8,6 +8,7 @@ public class HyperCrossGameIcon : MonoBehaviour {
 
 	private Image _image;
 	private HyperGame _game;
+	private Sprite _sprite;
 
 	/// <summary>
 	/// Cached on first read; assigning a new Image repaints it from the current game.
@@ -70,9 +71,16 @@ public class HyperCrossGameIcon : MonoBehaviour {
 
 		WWW www = new WWW(url);
 		yield return www;
-		www.LoadImageIntoTexture(texture);
+		if (string.IsNullOrEmpty (www.error)) {
+			www.LoadImageIntoTexture(texture);
 
-		Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
-		image.sprite = sprite;
+			Sprite sprite = Sprite.Create (texture, new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
+			if (_sprite != null) {
+				Destroy (_sprite.texture);
+				Destroy (_sprite);
+			}
+			image.sprite = _sprite = sprite;
+		}
+		www.Dispose ();
 	}
 }

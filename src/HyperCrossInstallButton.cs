@@ -52,9 +52,9 @@ public class HyperCrossInstallButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Opens the Android store link on every platform.
+	/// Opens the iOS store link on iPhone, the Android one elsewhere.
 	/// </summary>
 	public void InstallGame() {
-		Application.OpenURL(game.androidLink);
+		Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? game.iOSLink : game.androidLink);
 	}
 }

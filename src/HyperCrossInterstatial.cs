@@ -23,7 +23,7 @@ public class HyperCrossInterstatial : MonoBehaviour {
     
     private bool hasBeenLoaded = false;
     private bool cancelLoad = false;
-    public string tutorialFinishedPlayerPrefsKey;
+    public string tutorialFinishedPlayerPrefsKey = "tutorialCompleted";
     private bool usingMemory = false;
 
     public Image image{
@@ -62,9 +62,8 @@ public class HyperCrossInterstatial : MonoBehaviour {
 			Debug.LogError ("HyperCrossInterstatial.cs:: Add a Game Name!");
 		}
 
-		HyperGame[] allGames = CrossPromotionState.games;
-
         yield return new WaitForSeconds(1.0f);
+		HyperGame[] allGames = CrossPromotionState.games;
 		if (allGames != null) {
 
 			List<int> gamesWithPriority = new List<int>();
@@ -127,7 +126,7 @@ public class HyperCrossInterstatial : MonoBehaviour {
         SceneManager.sceneLoaded += OnLevelLoad;
         // Only after the tutorial is done: waits out the logo, then polls up to 51 times at 0.2 s
         // (about 10 s) for the image or a scene load.
-        if (PlayerPrefs.GetInt("tutorialCompleted", 0) != 0)
+        if (PlayerPrefs.GetInt(tutorialFinishedPlayerPrefsKey, 0) != 0)
         {
             yield return new WaitForSeconds(loadingTimeLogo);
 
@@ -215,7 +214,7 @@ public class HyperCrossInterstatial : MonoBehaviour {
             PlayerPrefs.SetString("ImgIntersitial", System.Convert.ToBase64String(texture.EncodeToPNG()));
             PlayerPrefs.SetString("WebLink", webPageBtn.webpage);
         }
-
+        www.Dispose();
 
     }
 

@@ -13,6 +13,10 @@ public class HyperCrossList : MonoBehaviour {
 		CrossPromotionState.SuccessGamesEvent += HandleGames;
 	}
 
+	void OnDestroy(){
+		CrossPromotionState.SuccessGamesEvent -= HandleGames;
+	}
+
 	void OnEnable(){
 		HandleGames (CrossPromotionState.games);
 	}		
@@ -22,8 +26,8 @@ public class HyperCrossList : MonoBehaviour {
 			return;
 		}
 
-		// games must hold at least as many entries as items.
-		for (int i = 0; i < items.Length; i++) {
+		// Items past the end of games keep what they show.
+		for (int i = 0; i < items.Length && i < games.Length; i++) {
 			items [i].game = games [i];
 		}
 	}

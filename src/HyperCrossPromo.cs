@@ -17,6 +17,11 @@ public class HyperCrossPromo : MonoBehaviour {
         CrossPromotionState.SuccessGamesEvent += HandleGames;
     }
 
+    void OnDestroy()
+    {
+        CrossPromotionState.SuccessGamesEvent -= HandleGames;
+    }
+
     void OnEnable()
     {
         if (gameName == string.Empty)
@@ -48,7 +53,7 @@ public class HyperCrossPromo : MonoBehaviour {
             SetGame(0, games[firstRandom]);
         }
 
-        // Needs at least three other games; with fewer the draw loop never ends.
+        // With fewer than two other games, a banner left without a game keeps what it shows.
         HyperGame[] gamesTemp = GetTwoRandomGames(firstRandom, 1, games.Length, games);
 
         SetGame(1, gamesTemp[0]);        
@@ -56,8 +61,8 @@ public class HyperCrossPromo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns two distinct games that are neither index cantUse nor named gameName; maxItt is
-    /// exclusive.
+    /// Returns two distinct games that are neither index cantUse nor named gameName, null where no such
+    /// game is left; maxItt is exclusive.
     /// </summary>
     HyperGame[] GetTwoRandomGames(int cantUse, int minItt, int maxItt, HyperGame[] games)
     {
@@ -67,7 +72,7 @@ public class HyperCrossPromo : MonoBehaviour {
         {
             int generatedNumber = cantUse;
 
-            while (generatedNumber == cantUse)
+            while (generatedNumber == cantUse && System.Array.FindIndex(games, minItt, maxItt - minItt, g => g != games[cantUse] && g.name != gameName && g != result[0]) >= 0)
             {
                 generatedNumber = Random.Range(minItt, maxItt);
 
@@ -99,6 +104,11 @@ public class HyperCrossPromo : MonoBehaviour {
 
     void SetGame(int bannerItt, HyperGame game)
     {
+        if (game == null)
+        {
+            return;
+        }
+
         // Store link matches the platform: Android link on Android, iOS link elsewhere.
         banners[bannerItt].GetComponent<GoToWeb>().SetWebLink(Application.platform == RuntimePlatform.Android ? game.androidLink : game.iOSLink);
         StartCoroutine(DownloadAndSetImg(banners[bannerItt].GetComponent<Image>(), game.crossPromo));
@@ -114,11 +124,15 @@ public class HyperCrossPromo : MonoBehaviour {
 
         WWW www = new WWW(url);
         yield return www;
-        www.LoadImageIntoTexture(texture);
+        if (string.IsNullOrEmpty(www.error))
+        {
+            www.LoadImageIntoTexture(texture);
 
-        Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        image.sprite = sprite;
-        image.enabled = true;
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+            image.sprite = sprite;
+            image.enabled = true;
+        }
+        www.Dispose();
     }
 
     public void ClickBannerPromo(int value){

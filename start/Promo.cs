@@ -32,7 +32,10 @@ static class Promo
 			promo.banners[i] = banner;
 		}
 		AddButton(crossPromo.transform, "CrossPromoClose", new Vector2(400, 900)).onClick.AddListener(() => promoHideShow.HideGameObject(crossPromo));
-		AddButton(parent, "CrossPromoButton", new Vector2(-400, -900)).onClick.AddListener(promoHideShow.ShowCrossPromo);
+		// The button's own HideShowGO reaches the kept panel through HyperCrossActions.instance: a reloaded scene's
+		// copy of the root is destroyed, and Unity skips listeners of destroyed objects.
+		Button promoButton = AddButton(parent, "CrossPromoButton", new Vector2(-400, -900));
+		promoButton.onClick.AddListener(promoButton.gameObject.AddComponent<HideShowGO>().ShowCrossPromo);
 
 		GameObject moreGames = Panel("MoreGames", parent);
 		HideShowGO listHideShow = moreGames.AddComponent<HideShowGO>();

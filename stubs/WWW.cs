@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -54,5 +54,8 @@ namespace UnityEngine
 		{
 			if (error == null) texture.LoadImage(bytes);
 		}
+
+		// Nothing native to release here.
+		public void Dispose() { }
 	}
 }

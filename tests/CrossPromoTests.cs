@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using RensaVia.CrossPromotion;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,6 +97,18 @@ public class CrossPromoTests : IDisposable
 	}
 
 	[Fact]
+	public async Task TooFewOtherGamesFillOnlyTheBannersThereAreGamesFor()
+	{
+		// Game A, This Game, Game B: two other games for three banners.
+		CrossPromotionState.games = CacheServerList().Take(3).ToArray();
+		Play.Start();
+		Task<string> opening = Task.Run(() => Play.Do("press CrossPromoButton", "press CrossPromoBanner0", "press CrossPromoBanner1"));
+		Assert.Same(opening, await Task.WhenAny(opening, Task.Delay(10000)));
+		Assert.Contains("[open] https://store.example/android/game-a", await opening);
+		Assert.Contains("[open] https://store.example/android/game-b", await opening);
+	}
+
+	[Fact]
 	public void TheListIsKeptForADayThenFetchedAgain()
 	{
 		int downloads = 0;
@@ -126,7 +139,9 @@ public class CrossPromoTests : IDisposable
 	public void TheInterstitialPromotesAnotherGame()
 	{
 		// This game is the only priority game: another promoted game (A or C) is shown instead, image and link alike.
+		// The first launch downloads the list, which arrives during the interstitial's one-second wait.
 		HyperGame[] games = CacheServerList();
+		Forget();
 		for (int launch = 0; launch < 4; launch++)
 		{
 			string opened = Play.Start(fresh: launch == 0) + Play.Do("press InterstitialLink");

@@ -150,13 +150,13 @@ namespace RensaVia.CrossPromotion
         /// </summary>
         public Color ColorFG(){
             Color result = Color.black;
-            ColorUtility.TryParseHtmlString (colorFG, out result);
+            if (!ColorUtility.TryParseHtmlString (colorFG, out result)) result = Color.black;
             return result;
         }
 
         public Color ColorBG(){
             Color result = Color.black;
-            ColorUtility.TryParseHtmlString (colorBG, out result);
+            if (!ColorUtility.TryParseHtmlString (colorBG, out result)) result = Color.black;
             return result;
 		}
 	}
