@@ -53,6 +53,8 @@ public class ColorSheet : MonoBehaviour
                 {
                     objects[i].initColor = StringToColor(objects[i].initColorString);
                 }
+                objects[i].gameObject.GetComponentInChildren<SpriteRenderer>().color = objects[i].initColor;
+                continue;
             }
 
             objects[i].gameObject.GetComponentInChildren<SpriteRenderer>().color = StringToColor(objects[i].initColorString);

@@ -127,7 +127,8 @@ public class GridManager : MonoBehaviour
         if (!LevelManager.instance.levelEnded)
         {
             // Two passes: every bubble is told to pop first, then removed from the grid, so the
-            // column shifts in the second pass only move bubbles that are still present.
+            // column shifts in the second pass only move bubbles that are still present. The second
+            // pass walks a copy, since each removal shifts the bubbles above it down in GridArray.
             foreach (Bubble bubble in GridArray)
             {
                 if (bubble != null)
@@ -136,7 +137,7 @@ public class GridManager : MonoBehaviour
                     bubble.PopDie();
                 }
             }
-            foreach (Bubble bubble in GridArray)
+            foreach (Bubble bubble in (Bubble[,])GridArray.Clone())
             {
                 if (bubble != null)
                 {
@@ -203,6 +204,7 @@ public class GridManager : MonoBehaviour
             {
 
                 dropHeightOffsets[i] = 0;
+                startingSecondLeft = null;
 
                 for (int j = 0; j < startingPuzzleHeight; j++)
                 {
@@ -501,7 +503,7 @@ public class GridManager : MonoBehaviour
 
                         HyperAnalitycs.CustomEvent("Tutorial_9_Win");
                         DialogueBubble.instance.SpeakThis(winDialogueText, 1f);
-                        StartCoroutine(EndPuzzleGood());
+                        LevelManager.instance.YouWin();
                     }
                     else
                     {
@@ -515,6 +517,8 @@ public class GridManager : MonoBehaviour
                 {
                     failDanger = true;
                     MainGameManager.instance.FreezeInput(0f);
+                    StopMatchCoroutine();
+                    yield break;
                 }
             }
             else if (closeCall)
@@ -723,7 +727,7 @@ public class GridManager : MonoBehaviour
 
     public void IncreaseAllDropHeightOffsets()
     {
-        for (int i = 0; i < xCount - 1; i++)
+        for (int i = 0; i < xCount; i++)
         {
             dropHeightOffsets[i]++;
         }

@@ -29,10 +29,7 @@ public class Health : MonoBehaviour
         {
             health = maxHealth;
         }
-        else
-        {
-            // Requires an Animator, either assigned or found on this object in Start.
-            ac.SetInteger("health", health);
-        }
+        // Requires an Animator, either assigned or found on this object in Start.
+        ac.SetInteger("health", health);
     }
 }

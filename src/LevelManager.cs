@@ -104,11 +104,11 @@ public class LevelManager : MonoBehaviour
 		LevelTextObjects = new GameObject[12];
 		
 		waveChangeArray = 	GetComponents<BubbleWaveChange>();
-		UpdateWaveList();
 		// Both lists are set to the same list object, so Add and Remove in UpdateWaveList also
 		// change the grid manager's starting list.
 		currentWaveList = GridManager.instance.startingBubblePrefabList;
 		mainWaveList = GridManager.instance.startingBubblePrefabList;
+		UpdateWaveList();
 		
 		popCountIconSprites = MainGameManager.instance.PopCountIcons.GetComponentsInChildren<SpriteRenderer>();
 	}
@@ -377,10 +377,10 @@ public class LevelManager : MonoBehaviour
 		if(EndlessLevelGoalMet) return false;
 
 		bool goalsMet = TestGoals();
-		//don't end endless level, just give the player points
+		//don't end endless level, just give the player points; GridManager wins it once the stack
+		//is too high
 		if(goalsMet && EndlessLevel){
 			EndlessLevelGoalMet = true;
-			YouWin();
 			return false;
 		}
 		if(goalsMet){
@@ -412,15 +412,15 @@ public class LevelManager : MonoBehaviour
 
 
 	public void YouWin(){
-		// Score panel hide and levelWon run before the levelEnded guard, so they also happen after
-		// a loss has ended the level.
+		// The score panel hide runs before the levelEnded guard, so it also happens after a loss
+		// has ended the level.
 		MainGameManager.instance.ShowPanel (MainGameManager.instance.ScoreDisplayPanel, false);
-		levelWon = true;
 
 
 		// YouWin and YouLose both set levelEnded, so whichever runs first blocks the rest of the
 		// other.
 		if( levelEnded ) return; // make sure YouWin() or YouLose() methods can't repeat
+		levelWon = true;
 
 		StartCoroutine ( GridManager.instance.EndPuzzleGood() );
 		DisablePopCountTrackerUI ();
@@ -487,6 +487,8 @@ public class LevelManager : MonoBehaviour
 		}
 		Text levelScoreDisplay = MainGameManager.instance.ScoreDisplay;
 		for(int i = 0; i < score; i++){
+			// Another count running at once may already have reached the cap.
+			if(currentScore >= goalTotalScore && !EndlessLevel) break;
 			currentScore ++;
 			levelScoreDisplay.text = currentScore.ToString();
 			//play some scaling animation
@@ -598,7 +600,7 @@ public class LevelManager : MonoBehaviour
 
 	public IEnumerator InitPopCountTrackerUI(){
 
-		// Same cutoff as NextPopCountIconOn; a default of 0 would make the modulo below throw.
+		// Same upper cutoff as NextPopCountIconOn.
 		if (popsTilNewLineDefault > 5)
 			yield break;
 
@@ -618,7 +620,10 @@ public class LevelManager : MonoBehaviour
 		}
 
 		//if we're beyond the first line of bubbles, enable some light up icons
-		//this counts how far we are off of any multiple of the starting pop count
+		//this counts how far we are off of any multiple of the starting pop count; a default below 1
+		//drops no lines, so no icon lights
+		if (popsTilNewLineDefault < 1)
+			yield break;
 		int pop =  popCount % popsTilNewLineDefault;
 		if (pop != 0)
 			StartCoroutine ( NextPopCountIconOn () );
@@ -635,8 +640,8 @@ public class LevelManager : MonoBehaviour
 
 	IEnumerator NextPopCountIconOn(){
 		// Above 5 no icons are tracked; this also keeps the index below the icon count when there
-		// are at least 5 icons. A default of 0 would divide by zero below.
-		if (popsTilNewLineDefault > 5)
+		// are at least 5 icons. Below 1 no lines drop, so there is nothing to track either.
+		if (popsTilNewLineDefault > 5 || popsTilNewLineDefault < 1)
 			yield break;
 
 		yield return new WaitForSeconds (0f);

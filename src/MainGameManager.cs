@@ -134,6 +134,8 @@ public class MainGameManager : MonoBehaviour
 		{
 			if(testLevel!=null)
 			{
+				// Counts as a full fade since the last switch, so the switch below is not refused.
+				_timeSinceLastModeChange = fadeTime;
 				Invoke("SwitchToLevelSelectMode", 0.01f);
 			}
 		}
@@ -257,7 +259,7 @@ public class MainGameManager : MonoBehaviour
     public void OnClickReset()
     {
         resetCounter++;
-        if (!isResetClicked)
+        if (!isResetClicked && !isUnlockedClicked)
         {
             isResetClicked = true;
             StartCoroutine(DownCounter());
@@ -266,7 +268,7 @@ public class MainGameManager : MonoBehaviour
     public void OnClickUnlock()
     {
         unlockCounter++;
-        if (!isUnlockedClicked)
+        if (!isUnlockedClicked && !isResetClicked)
         {
             isUnlockedClicked = true;
             StartCoroutine(DownCounter());

@@ -64,8 +64,9 @@ public class MiniDialogueBubble : MonoBehaviour
         this.text.text = this._windowCurrentText;
         this.CalculateTextAlpha();
 
-        // The bubble closes once typing has finished and more than one second has passed since.
-        if ((this._windowTargetText == this._windowCurrentText) && this.talkTimer > 1)
+        // The bubble closes once typing has finished and more than one second has passed since;
+        // while a line waits out its delay there is no text yet, so nothing has finished.
+        if ((this._windowTargetText == this._windowCurrentText) && this._windowTargetText != string.Empty && this.talkTimer > 1)
         {
             this.EndSpeak();
             this.started = false;

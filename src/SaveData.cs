@@ -23,9 +23,12 @@ public class SaveData
             // The binder limits which types the file may name, so deserializing cannot build
             // arbitrary types.
             binaryFormatter.Binder = new SaveDataBinder();
-            FileStream fileStream = File.Open(SaveData.filePath, FileMode.Open);
-            GameData gameData = (GameData)binaryFormatter.Deserialize(fileStream);
-            fileStream.Close();
+            GameData gameData;
+            // Closed also when the binder refuses the file.
+            using (FileStream fileStream = File.Open(SaveData.filePath, FileMode.Open))
+            {
+                gameData = (GameData)binaryFormatter.Deserialize(fileStream);
+            }
             // Copies into the live GameData instead of replacing it, so existing references to
             // that object stay valid.
             gameData.copyInto(MainGameManager.instance.gameData);

@@ -220,7 +220,7 @@ public class Speaker : MonoBehaviour
             default:
                 // An unknown pair is replaced by a random pair from combos and an emote, so every
                 // spoken letter still makes a sound.
-                chosenClip = combos[UnityEngine.Random.Range(0, combos.Length - 1)];
+                chosenClip = combos[UnityEngine.Random.Range(0, combos.Length)];
                 foundCombo = true;
                 characterAnimator.Play("emote");
 

@@ -59,7 +59,7 @@ public class TextsManager : MonoBehaviour
                 levelDescription = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelDescription_01);
                 levelStartDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelStartDialogue_01);
                 levelLoseDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelLoseDialogue_01);
-                levelWinDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelWinDialogue_02);
+                levelWinDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelWinDialogue_01);
                 break;
             case "2_pills-booze":
                 levelName = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelName_02);
@@ -80,7 +80,7 @@ public class TextsManager : MonoBehaviour
                 levelDescription = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelDescription_04);
                 levelStartDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelStartDialogue_04);
                 levelLoseDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelLoseDialogue_04);
-                levelWinDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelWinDialogue_05);
+                levelWinDialogue = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelWinDialogue_04);
                 break;
             case "5_drugs_review":
                 levelName = LocalizeText.GetTextOnRow(Google2u.Level_CactusLady.rowIds.LevelName_05);

@@ -16,4 +16,9 @@ public class VelnefenSpriteHelper : MonoBehaviour {
         // Repeats every frame so animated sprite colour changes reach the material.
         mat.color = sprite.color;
     }
+
+    void OnDestroy() {
+        // The per-renderer copy made in Awake is not freed with the renderer.
+        Destroy(mat);
+    }
 }

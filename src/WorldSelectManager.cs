@@ -69,8 +69,8 @@ public class WorldSelectManager : MonoBehaviour
                 {
                     _gameData.currentWorldIndex -= 1;
                     tweeningSwapCharacterFinger = true;
-                    L_button_pressed = false;
                 }
+                L_button_pressed = false;
             }
 
             //Logic for swiping out of the way from the Right hand side (Becomes Swipe Left)
@@ -82,8 +82,8 @@ public class WorldSelectManager : MonoBehaviour
                 {
                     _gameData.currentWorldIndex += 1;
                     tweeningSwapCharacterFinger = true;
-                    R_button_pressed = false;
                 }
+                R_button_pressed = false;
             }
         }
 

@@ -123,6 +123,10 @@ public class FirstRunTests
 		Assert.Equal(0, World());
 		Assert.Equal(0, Game.Worlds.transform.position.x, 3);
 		Assert.Equal(0, Game.gameData.GetCurrentLevelIndex());
+
+		// A left press that lands on the first world, the arrow still shrinking, is spent there.
+		Play.Do("press ArrowR", "wait 0.5", "press ArrowL", "wait 0.05", "press ArrowL", "wait 0.5", "press ArrowR", "wait 0.5");
+		Assert.Equal(1, World());
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -18,10 +19,14 @@ public class PuzzleTests
 		Play.Do("press Hello", "wait 4");
 	}
 
-	// Play, then the start line closed; returns what showed while it spoke.
-	internal static string PlaySelected()
+	// Play, then the start line closed; returns what showed while it spoke. inspector sets the spawned
+	// level's fields before its Start, as a level authored so would have them.
+	internal static string PlaySelected(System.Action<GameObject> inspector = null)
 	{
-		return Play.Do("press Play", "wait 1", "look", "tap DialogueBubble", "tap DialogueBubble", "wait 0.5");
+		Play.Do("press Play");
+		for (int frame = 0; frame < 100 && Game.currentPuzzleObj == null; frame++) Play.Do("wait 0.01");
+		inspector?.Invoke(Game.currentPuzzleObj);
+		return Play.Do("wait 1", "look", "tap DialogueBubble", "tap DialogueBubble", "wait 0.5");
 	}
 
 	// Puts these columns (bottom up: h happy, s sad, a angry, t tears, k skull) in place of the puzzle's bubbles.
@@ -83,7 +88,30 @@ public class PuzzleTests
 		Assert.True(Level.levelWon);
 		Assert.Equal(FaceMood.FaceType.yaya, FaceMood.instance.faceMood);
 		Assert.Contains("[sound] partyhorn", win);
-		Assert.Contains("DialogueText: LevelWinDialogue", win);
+		Assert.Contains("DialogueText: LevelWinDialogue_01", win);
+	}
+
+	[Fact]
+	public void ALevelWithTwoKindsAWaveAtZeroAndNoLinesStartsAndPlays()
+	{
+		LevelSelect();
+		string start = PlaySelected(level =>
+		{
+			// Two kinds and an even height: the columns alternate, so each column's top differs from its bottom.
+			GridManager grid = level.GetComponent<GridManager>();
+			grid.startingBubblePrefabList = new List<GameObject> { Game.AllBubbles["happy"], Game.AllBubbles["sad"] };
+			grid.startingPuzzleHeight = 4;
+			level.GetComponent<LevelManager>().popsTilNewLineDefault = 0;
+			BubbleWaveChange wave = level.AddComponent<BubbleWaveChange>();
+			wave.WaveListCombineMode = BubbleWaveChange.CombineMode.ReplaceSingleWave;
+			wave.BubblePrefabs = new List<GameObject> { Game.AllBubbles["tears"] };
+			wave.customWaveSound = wave.waveMessage = "";
+		});
+		Assert.Equal(24, Grid.GridArray.Cast<Bubble>().Count(b => b != null));
+		Assert.Equal("tears", Level.GetWaveList().Single().name);
+		string taps = Play.Do(Tap(0, 3), Tap(1, 3), Tap(2, 3), Tap(3, 3), Tap(4, 3), Tap(5, 3), "wait 1");
+		Assert.DoesNotContain("Exception", start + taps);
+		Assert.Equal(18, Grid.GridArray.Cast<Bubble>().Count(b => b != null));
 	}
 
 	[Fact]
@@ -126,11 +154,32 @@ public class PuzzleTests
 		// The same, but the new top makes no match: the level is lost.
 		SetGrid("satsasht", "a", "t", "s", "as");
 		Grid.dontRandomizeNewLines = true;
-		string lost = Play.Do("key d", "wait 3", "look");
+		string lost = Play.Do("key d", "wait 1.5");
+		Assert.False(Level.levelEnded); // the first matchless pass only warns
+		lost += Play.Do("wait 3", "look");
 		Assert.True(Level.levelEnded && !Level.levelWon);
 		Assert.Contains("[sound] boink", lost);
 		Assert.Contains("DialogueText: LevelLoseDialogue_01", lost);
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void AnEndlessLevelGoesOnPastItsGoalAndIsWonWhenTooHigh()
+	{
+		LevelSelect();
+		PlaySelected(level => level.GetComponent<LevelManager>().EndlessLevel = true);
+		Level.AddScore(7);
+		Play.Do("wait 1");
+		Assert.True(Level.EndlessLevelGoalMet);
+		Assert.Equal(7, Level.currentScore);
+		Assert.False(Level.levelEnded);
+
+		SetGrid("satsasht", "a", "t", "s", "as");
+		Grid.dontRandomizeNewLines = true;
+		string won = Play.Do("key d", "wait 4");
+		Assert.True(Level.levelWon);
+		Assert.DoesNotContain("[sound] boink", won);
+		Assert.True(Game.waitForLevelOutro);
 	}
 
 	// Back to level select, then each wave's list and custom sound, for the first waves of a level.
@@ -226,6 +275,7 @@ public class PuzzleTests
 		Assert.Equal(2, socky.GetComponent<Animator>().GetInteger("health"));
 		health.Hurt(-5);
 		Assert.Equal(3, health.health);
+		Assert.Equal(3, socky.GetComponent<Animator>().GetInteger("health"));
 
 		player.Hurt(1);
 		Play.Do("wait 0.3");

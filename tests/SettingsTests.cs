@@ -89,7 +89,7 @@ public class SettingsTests
 		Play.Start();
 		LevelManager dark = Game.Worlds.transform.GetChild(0).GetComponent<WorldManager>().Levels[3].GetComponent<LevelManager>();
 		Assert.Equal("4_dark_times", dark.name);
-		string[] expected = { "LevelName_04", "LevelDescription_04", "LevelStartDialogue_04", "LevelLoseDialogue_04", "LevelWinDialogue_05" };
+		string[] expected = { "LevelName_04", "LevelDescription_04", "LevelStartDialogue_04", "LevelLoseDialogue_04", "LevelWinDialogue_04" };
 		Assert.Equal(expected, new[] { dark.LevelName, dark.LevelDescription, dark.LevelStartDialogue, dark.LevelLoseDialogue, dark.LevelWinDialogue });
 
 		// Another case, or no name at all, matches nothing and leaves the texts as they were.
@@ -129,6 +129,8 @@ public class SettingsTests
 		Assert.Contains("[sound] error2", Play.Do("key t", "wait 0.2"));
 		Assert.True(FaceMood.instance.showing);
 		Assert.Contains("MiniDialogueText: MEGA MATCH!", Play.Do("key o", "wait 0.5", "look"));
+		MiniDialogueBubble.instance.SpeakThis("CLOSE CALL!", 1.5f); // a line that waits over a second
+		Assert.Contains("MiniDialogueText: CLOSE CALL!", Play.Do("wait 2", "look"));
 		Game.gameData.tutorialFinished = true;
 		Play.Do("press Hello", "wait 4", "press Play", "wait 1.5", "tap DialogueBubble", "wait 0.5", "tap DialogueBubble", "wait 1");
 		Assert.False(FaceMood.instance.showing);
