@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The first run: Hello, the tutorial, level select, changing worlds and choosing levels (JOBS.md jobs 2-6).
+// The first run: Hello, the tutorial, level select, changing worlds and choosing levels.
 public class FirstRunTests
 {
 	// Hello on a first run: the intro line types out; the first tap completes it, the second closes it.

@@ -8,7 +8,7 @@ using Xunit;
 
 #pragma warning disable SYSLIB0011 // BinaryFormatter, as SaveData uses it
 
-// Progress: GameData's rules, the save and load, the secret gestures (JOBS.md jobs 8, 11, 15).
+// Progress: GameData's rules, the save and load, the secret gestures.
 public class ProgressTests
 {
 	static MainGameManager Game => MainGameManager.instance;

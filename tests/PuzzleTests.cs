@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Playing a puzzle to its end, the outro, leaving, damage and the review prompt (JOBS.md jobs 7-10, 14).
+// Playing a puzzle to its end, the outro, leaving, damage and the review prompt.
 public class PuzzleTests
 {
 	static MainGameManager Game => MainGameManager.instance;

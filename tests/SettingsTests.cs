@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Settings, language setup, localization, analytics and sign-in, debug keys and the scene helpers (JOBS.md jobs 12, 13, 17-20).
+// Settings, language setup, localization, analytics and sign-in, debug keys and the scene helpers.
 public class SettingsTests
 {
 	static MainGameManager Game => MainGameManager.instance;
