@@ -26,9 +26,6 @@ public class TextsManager : MonoBehaviour
     [HideInInspector]
     public string levelWinDialogue = string.Empty;
 
-    private static Dictionary<string, int> ch;
-
-
     /// <summary>
     /// Entry point for loading a stage's texts. It delegates to GetLocalizedTexts, so it has the
     /// same rules: exact identifier match, and the fields are left untouched when nothing matches.

@@ -21,7 +21,6 @@ public class WorldManager : MonoBehaviour
     public List<GameObject> Levels;
 
     public static SystemLanguage CurrentLenguage;
-    private static Dictionary<string, int> cg;
 
     /// <summary>
     /// Subscribes to LanguageChanged so level texts are rebuilt whenever the language is switched.

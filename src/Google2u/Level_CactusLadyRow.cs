@@ -24,7 +24,6 @@ public class Level_CactusLadyRow : IGoogle2uRow
     public string _KOR;
     public string _THAI;
     public string _MY;
-    static Dictionary<string, int> bo;
 
     /// <summary>
     /// __ID is accepted but not stored. Each text is trimmed, so surrounding whitespace from the
