@@ -72,7 +72,7 @@ public class FaceMood : MonoBehaviour
             if (faceMood == FaceType.yaya)
             {
                 // Confetti is destroyed when the face is hidden, in KillSprite.
-                particles = Instantiate(confetti, transform.position, transform.rotation) as GameObject;
+                particles = Instantiate(confetti, transform.position, transform.rotation);
 
                 AudioController.Play("partyhorn");
                 AudioController.Play("comedywhistle");

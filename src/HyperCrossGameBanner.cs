@@ -15,7 +15,7 @@ public class HyperCrossGameBanner : MonoBehaviour {
 			// Cached on first read; the setter below replaces it and repaints from the current
 			// game.
 			if (_image == null) {
-				_image = GetComponent<Image> () as Image;
+				_image = GetComponent<Image> ();
 			}
 
 			return _image;

@@ -16,7 +16,7 @@ public class HyperCrossGameIcon : MonoBehaviour {
 	public Image image{
 		get{ 
 			if (_image == null) {
-				_image = GetComponent<Image> () as Image;
+				_image = GetComponent<Image> ();
 			}
 
 			return _image;

@@ -13,7 +13,7 @@ public class HyperCrossGameName : MonoBehaviour {
 	public Text text{
 		get{ 
 			if (_text == null) {
-				_text = GetComponent<Text> () as Text;
+				_text = GetComponent<Text> ();
 			}
 
 			return _text;

@@ -11,7 +11,7 @@ public class HyperCrossInstallButton : MonoBehaviour {
 	public Button button{
 		get{ 
 			if (_button == null) {
-				_button = GetComponent<Button> () as Button;
+				_button = GetComponent<Button> ();
 			}
 
 			return _button;

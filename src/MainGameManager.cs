@@ -1124,7 +1124,7 @@ public class MainGameManager : MonoBehaviour
 
 		foreach(GameObject bubble in bubblesList)
 		{
-			GameObject bub = Instantiate(bubble) as GameObject;
+			GameObject bub = Instantiate(bubble);
 			spawnedList.Add(bub);
 			bub.transform.SetParent(PreviewBubbles.transform);
 			bub.GetComponent<Bubble>().previewBubble = true;
@@ -1140,7 +1140,7 @@ public class MainGameManager : MonoBehaviour
 
 		if(GetCurrentLevel().GetComponent<LevelManager>().centerPreviewBubble != null)
         {
-			centerBubble = Instantiate(GetCurrentLevel().GetComponent<LevelManager>().centerPreviewBubble) as GameObject;
+			centerBubble = Instantiate(GetCurrentLevel().GetComponent<LevelManager>().centerPreviewBubble);
 			centerBubble.GetComponent<Bubble>().FadeIn();
 			centerBubble.GetComponent<Bubble>().previewBubble = true;
 			centerBubble.transform.SetParent(PreviewBubbles.transform.parent);
@@ -1375,7 +1375,7 @@ public class MainGameManager : MonoBehaviour
 			// Sound names are built per star, so "nice_dink0", "nice_dink1" and "nice_dink2" must
 			// all exist for three stars.
 			AudioController.Play("nice_dink"+i.ToString());
-			GameObject particles = Instantiate(starParticle, LevelOutroStars[i].transform) as GameObject;
+			GameObject particles = Instantiate(starParticle, LevelOutroStars[i].transform);
 			particles.transform.position = LevelOutroStars[i].transform.position;
 			Destroy(particles, 1);
 			yield return new WaitForSeconds(0.1f);
