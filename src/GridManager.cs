@@ -179,7 +179,6 @@ public class GridManager : MonoBehaviour
         {
             foreach (Bubble bubble in LevelManager.instance.GetComponentsInChildren<Bubble>())
             {
-                GameObject gameObj = bubble.gameObject;
                 AssignBubbleToGrid(bubble, bubble.xAddress, bubble.yAddress);
                 bubble.transform.localPosition = new Vector3(bubble.xAddress, bubble.yAddress);
                 // Starting bubbles are faded with colliders off so they show but cannot be
@@ -275,12 +274,10 @@ public class GridManager : MonoBehaviour
     /// Same removal as the Bubble overload but by address, and it starts a new position update
     /// without stopping the one already running.
     /// </summary>
-    public void GotClickPopped(int xPos, int yPos)
+    public void GotClickPopped(int x, int y)
     {
         StopMatchCoroutine();
         comboCounter = 0;
-        int x = xPos;
-        int y = yPos;
         GridArray[x, y] = null;
 
         List<Bubble> changedBubbles = new List<Bubble>();

@@ -113,7 +113,6 @@ public class MainGameManager : MonoBehaviour
 
 		DOTween.Init();
 		gameMode = GameMode.MAIN_MENU;
-		gameMode = GameMode.MAIN_MENU;
 
 		ShowPanel(ScoreDisplayPanel, false);
 		ShowPanel(puzzleModeStarRewardCounter, false,0);
@@ -320,11 +319,9 @@ public class MainGameManager : MonoBehaviour
         foreach(GameObject world in worldList)
         {
             gameData.worldDataList[i].unlocked = true;
-            int j = 0;
             foreach(LevelData level in gameData.worldDataList[i].levelDataList)
             {
-                gameData.worldDataList[i].levelDataList[j].unlocked = true;
-                j++;
+                level.unlocked = true;
             }
             i++;
         }
@@ -922,14 +919,11 @@ public class MainGameManager : MonoBehaviour
 
 		AllBubbles = new Dictionary<string, GameObject>();
 
-		int i = 0;
-
 		foreach(GameObject bubbleType in loadAllBubbles)
 		{
 			// Keyed by the bubble's nameID; a later asset with the same nameID overwrites an
 			// earlier one.
-			AllBubbles[loadAllBubbles[i].GetComponent<Bubble>().nameID] = loadAllBubbles[i];
-			i++;
+			AllBubbles[bubbleType.GetComponent<Bubble>().nameID] = bubbleType;
 		}
 	}
 

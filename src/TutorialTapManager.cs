@@ -99,20 +99,12 @@ public class TutorialTapManager : MonoBehaviour
                 if (!DialogueBubble.instance.started)
                 {
                     // Locks every bubble in the grid, skipping null cells.
-                    var allBubbles = GridManager.instance.GridArray;
-                    var upperBound1 = allBubbles.GetLength(0);
-                    var upperBound2 = allBubbles.GetLength(1);
-                    Bubble bubble;
-                    for (int x = 0; x < upperBound1; x++)
+                    foreach (Bubble bubble in GridManager.instance.GridArray)
                     {
-                        for (int y = 0; y < upperBound2; y++)
+                        if(bubble != null)
                         {
-                            bubble = allBubbles[x, y];
-                            if(bubble != null)
-                            {
-                                bubble.GetComponent<Collider2D>().enabled = false;
+                            bubble.GetComponent<Collider2D>().enabled = false;
 
-                            }
                         }
                     }
 
