@@ -87,34 +87,34 @@ public class HyperCrossInterstatial : MonoBehaviour {
 				// giving up after 11 draws.
 				if (gamesWithPriority.Count == 1 && allGames [gamesWithPriority [0]].name == gameName) {
 					if (onlyGamesToPromo.Count > 1) {
-						int n_tres = 0;
+						int draws = 0;
 						pickRandomGame = gamesWithPriority [0];
 						while (pickRandomGame == gamesWithPriority [0]) {
 							pickRandomGame = onlyGamesToPromo [Random.Range (0, onlyGamesToPromo.Count)];
-							n_tres++;
-							if (n_tres > 10) {
+							draws++;
+							if (draws > 10) {
 								break;
 							}
 						}
 					}
 				} else {
-					int n_tres = 0;
+					int draws = 0;
 					// Redraws while it lands on this game, giving up after 11 draws, so this game
 					// can still be chosen.
 					do {
 						pickRandomGame = gamesWithPriority[Random.Range(0, gamesWithPriority.Count)];
-						n_tres++;
-						if(n_tres > 10){
+						draws++;
+						if(draws > 10){
 							break;
 						}
 					} while(allGames[pickRandomGame].name == gameName);
 				}
 			} else if (onlyGamesToPromo.Count > 0) {
-				int n_tres = 0;
+				int draws = 0;
 				do {
 					pickRandomGame = onlyGamesToPromo[Random.Range(0, onlyGamesToPromo.Count) ];
-					n_tres++;
-					if(n_tres > 10){
+					draws++;
+					if(draws > 10){
 						break;
 					}
 				} while(allGames[pickRandomGame].name == gameName);

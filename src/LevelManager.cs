@@ -288,14 +288,14 @@ public class LevelManager : MonoBehaviour
 		// Starts each wave from the main list, so a ReplaceSingleWave change only lasts for the
 		// wave it matches.
 		currentWaveList = mainWaveList;
-		foreach( BubbleWaveChange biwave in waveChangeArray ){
-			int compareVar = biwave.starting_wave;
+		foreach( BubbleWaveChange waveChange in waveChangeArray ){
+			int compareVar = waveChange.starting_wave;
 
 			// we only want to check out the waves that have actually already happened
 			if( compareVar <= wave_count ){
 
 				// if repeating attempt to see if this should be a repeat on this wave
-				if( biwave.repeating && wave_count > 0 && ((wave_count - compareVar) % biwave.wave_increment) == 0){
+				if( waveChange.repeating && wave_count > 0 && ((wave_count - compareVar) % waveChange.wave_increment) == 0){
 					compareVar = wave_count;
 
 				}
@@ -306,23 +306,23 @@ public class LevelManager : MonoBehaviour
 					bool replaceSingle = false;
 
 					// check for issues
-					if(alreadyChangedWaveMode && GridManager.instance.dontRandomizeNewLines != biwave.isNotRandom) {
+					if(alreadyChangedWaveMode && GridManager.instance.dontRandomizeNewLines != waveChange.isNotRandom) {
 						Debug.Log ("WARNING: Conflicting changes to 'dontRandomizeNewLines' on Wave #" + wave_count + ". \nThe last change found will be used.");
 					}
 					// When several changes set this on the same wave, the last one in component
 					// order wins.
-					GridManager.instance.dontRandomizeNewLines = biwave.isNotRandom;
+					GridManager.instance.dontRandomizeNewLines = waveChange.isNotRandom;
 
 					// we change the wave going forwards.
 					alreadyChangedWaveMode = true;
-					GridManager.instance.tempWaveSound = biwave.customWaveSound;
+					GridManager.instance.tempWaveSound = waveChange.customWaveSound;
 
-					if( biwave.waveMessage != string.Empty ){
+					if( waveChange.waveMessage != string.Empty ){
 						string messageOut = string.Empty;
 
 						// Only these two messages are localized; any other message string is
 						// spoken as an empty string.
-						switch( biwave.waveMessage ){
+						switch( waveChange.waveMessage ){
 						case "I don't remember...":
 							messageOut = LocalizeText.GetTextOnRow(Level_MrMuffers.rowIds.WaveMessage_03);
 							break;
@@ -336,14 +336,14 @@ public class LevelManager : MonoBehaviour
 						MiniDialogueBubble.instance.SpeakThis(messageOut, 0f);
 					}
 
-					switch(biwave.WaveListCombineMode){
+					switch(waveChange.WaveListCombineMode){
 					case BubbleWaveChange.CombineMode.Add:
-						mainWaveList.AddRange(biwave.BubblePrefabs);
+						mainWaveList.AddRange(waveChange.BubblePrefabs);
 						Debug.Log("Wave #" + wave_count + ": Bubble Wave List had element(s) added.");
 						break;
 					case BubbleWaveChange.CombineMode.Remove:
 						Debug.Log ("Wave #" + wave_count + ": Bubble Wave List had element(s) removed.");
-						foreach(GameObject remove in biwave.BubblePrefabs)
+						foreach(GameObject remove in waveChange.BubblePrefabs)
 							mainWaveList.Remove(remove);
 						
 						break;
@@ -351,11 +351,11 @@ public class LevelManager : MonoBehaviour
 						Debug.Log("Wave #" + wave_count + ": Bubble Wave List has been replaced.");
 						// The list is shared with the wave change component, so later Add and
 						// Remove calls change that component's list too.
-						mainWaveList = biwave.BubblePrefabs;
+						mainWaveList = waveChange.BubblePrefabs;
 						break;
 					case BubbleWaveChange.CombineMode.ReplaceSingleWave:
 						Debug.Log("Wave #" + wave_count + ": Bubble Wave List has been replaced for this wave only.");
-						currentWaveList = biwave.BubblePrefabs;
+						currentWaveList = waveChange.BubblePrefabs;
 						replaceSingle = true;
 						break;
 					}
