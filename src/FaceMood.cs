@@ -46,7 +46,7 @@ public class FaceMood : MonoBehaviour
 
             child.GetComponent<SpriteRenderer>().enabled = false;
 
-            child.transform.localScale = new Vector3(0, 0, 0);
+            child.transform.localScale = Vector3.zero;
         }
     }
 

@@ -38,7 +38,7 @@ public class MiniDialogueBubble : MonoBehaviour
         this.text = this.transform.GetChild(0).GetComponent<Text>();
         this.speaker = this.GetComponent<Speaker>();
         // Only x and y are used when scaling the bubble in.
-        this.initScale = new Vector2(1, 1);
+        this.initScale = Vector2.one;
 
         this.transform.localScale = Vector3.zero;
     }
